@@ -33,7 +33,7 @@ public class XOROpenFeintPlatform : ISocialPlatform
     {
 		string openFeint_AchievementID = JalleTix_SocialSystem.Instance.AchievementsID_OpenFeint[achievementID];
 		int converted = -1;
-		int.TryParse(openFeint_AchievementID, out converted);
+		if(!int.TryParse(openFeint_AchievementID, out converted)) converted = -1;
 		if(converted != -1)
 		{
 			if(openFeint_Android.isInitialized())

@@ -290,4 +290,146 @@ public class XORSocialLocalLocalUser : ILocalUser
     }
     #endregion
 }
+
+public class XORSocialLocalScore : IScore
+{
+    #region IScore implementation
+    public string leaderboardID
+    {
+        get;
+        set;
+    }
+	
+    public long value
+    {
+        get;
+        set;
+    }
+	
+    public string userID
+    {
+        get;
+        set;
+    }
+    #endregion
+	
+    public string userName
+    {
+        get;
+        set;
+    }
+}
 #endregion
+
+/// <summary>
+/// Keeps this machine's scores in PlayerPrefs, one "userID-board-score;" entry each, as
+/// XORSocialLocalLeaderboard reads them.
+/// </summary>
+public class XORSocialLocalPlatform : ISocialPlatform
+{
+	public static string PlatformName = "XORSocialLocal";
+	
+	public static string SCORES_ID_KEY = "_Scores_";
+	
+	private XORSocialLocalLocalUser mUser;
+	
+	private Dictionary<string, IAchievement> mAchievements;
+	
+	public XORSocialLocalPlatform()
+	{
+		mUser = new XORSocialLocalLocalUser();
+		mUser.id = "LocalUser";
+		mUser.userName = "LocalUser";
+		
+		mAchievements = new Dictionary<string, IAchievement>();
+	}
+	
+	#region ISocialPlatform
+	public ILocalUser localUser
+	{
+		get;
+		set;
+	}
+	
+	public void LoadUsers(string[] userIDs, System.Action<IUserProfile[]> callback)
+	{
+	}
+	
+	public void ReportProgress(string achievementID, double progress, System.Action<bool> callback)
+	{
+		if(!mAchievements.ContainsKey(achievementID))
+		{
+			mAchievements[achievementID] = CreateAchievement();
+			mAchievements[achievementID].id = achievementID;
+		}
+		
+		mAchievements[achievementID].percentCompleted = progress;
+		mAchievements[achievementID].ReportProgress(callback);
+	}
+	
+	public void LoadAchievementDescriptions(System.Action<IAchievementDescription[]> callback)
+	{
+	}
+	
+	public void LoadAchievements(System.Action<IAchievement[]> callback)
+	{
+		callback(new List<IAchievement>(mAchievements.Values).ToArray());
+	}
+	
+	public IAchievement CreateAchievement()
+	{
+		IAchievement achievement = new XORSocialLocalAchievement();
+		return achievement;
+	}
+	
+	public void ReportScore( long score, string board, System.Action<bool> callback )
+	{
+		string key = PlatformName + SCORES_ID_KEY + JalleTix_SocialSystem.Instance.LeaderboardsID_XORSocialLocal[board];
+		
+		Debug.Log(PlatformName + " Reporting score " + score + " on Board: " + board);
+		
+		PlayerPrefs.SetString(key, PlayerPrefs.GetString(key, string.Empty) + mUser.id + "-" + board + "-" + score + ";");
+		
+		callback(true);
+	}
+	
+	public void LoadScores(string leaderboardID, System.Action<IScore[]> callback)
+	{
+	}
+	
+	public void LoadScores( ILeaderboard board, System.Action<bool> callback )
+	{
+		board.LoadScores(callback);
+	}
+	
+	public ILeaderboard CreateLeaderboard()
+	{
+		ILeaderboard leaderboard = new XORSocialLocalLeaderboard();
+		return leaderboard;
+	}
+	
+	public void ShowAchievementsUI()
+	{
+	}
+	
+	public void ShowLeaderboardUI()
+	{
+	}
+	
+	public void Authenticate (ILocalUser user, System.Action<bool> callback)
+	{
+		mUser.authenticated = true;
+		localUser = mUser;
+		callback(true);
+	}
+	
+	public void LoadFriends (ILocalUser user, System.Action<bool> callback)
+	{
+	}
+	
+	public bool GetLoading (ILeaderboard board)
+	{
+		return false;
+	}
+	#endregion
+}
