@@ -80,7 +80,6 @@ namespace UnityEngine
 		German,
 		Italian,
 		Japanese,
-		Russian,
 		Spanish
 	}
 
