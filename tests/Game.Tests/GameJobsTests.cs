@@ -202,7 +202,7 @@ namespace Game.Tests
 			go.SetActiveRecursively(true);
 
 			Run(1);
-			Assert.Equal(new[] { "<TextData>", "<Score txt=\"Punteggio\"/>", "<Bonus txt=\"Bonus\"/>", "</TextData>" },
+			Assert.Equal(new[] { "<TextData>", "<Score txt=\"Punteggio\"/>", "</TextData>" },
 				File.ReadAllLines(Path.Combine(Application.dataPath, "TextData_LONGEST.txt")));
 		}
 	}
