@@ -72,7 +72,7 @@ public class BonusRandomDirectlyNoHUD : MonoBehaviour {
 							}
 							
 							CountNum++;
-				     }while(CountNum <= 10);
+				     }while(true);
 			
 			
 			// Values 5, 6 and 7 are never handed out and fall back to 2.

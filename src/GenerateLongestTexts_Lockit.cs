@@ -253,10 +253,11 @@ public class GenerateLongestTexts_Lockit : MonoBehaviour {
     	catch (System.Exception e)
     	{
         	Debug.LogError("Error reading localization kit for: " + locID + " " + e.Message);  
+        	return null;
     	}
 
-    	// XmlDocument was created above, so this branch never runs; a parse failure leaves an
-    	// empty document and an empty map instead.
+    	// XmlDocument was created above, so this branch never runs; a parse failure returns null
+    	// above, as an unassigned file does.
     	if(file == null)
     	{
 			Debug.LogError("Could not be loaded localization kit: " + locID); 
@@ -268,7 +269,7 @@ public class GenerateLongestTexts_Lockit : MonoBehaviour {
 		
 		foreach (XmlNode node in nodeList)
     	{
-        	foreach(XmlNode xn in node.ChildNodes)
+        	foreach(XmlNode xn in node.SelectNodes("*"))
         	{
 				if(!tMap.ContainsKey(xn.Name))
 				{

@@ -142,9 +142,9 @@ public class ScrollBackground_Manager : MonoBehaviour
 		index++;
 	}
 	
-	// Removes one fewer than the items listed, so the stopping piece stays at the front for the
-	// next fill; index 0 throws.
-	Backgrounds.RemoveRange(0,index-1);
+	// Removes the items listed before the stopping piece, so it stays at the front for the next
+	// fill.
+	Backgrounds.RemoveRange(0,index);
 	}
 	
 	

@@ -102,7 +102,7 @@ public class XORFacebookPlatform : ISocialPlatform
     {
 		string id = JalleTix_SocialSystem.Instance.AchievementsID_Facebook[achievementID];
 		
-		PostToWall(id);
+		PostToWall(id, callback);
     }
 	
 	/// <summary>
@@ -138,16 +138,22 @@ public class XORFacebookPlatform : ISocialPlatform
 	    
 				parms.Add( "score", score.ToString() );
 				parms.Add("access_token", mAppToken );
-				Facebook.instance.graphRequest( mUser.id + "/scores", Prime31.HTTPVerb.POST, parms, completionHandler );
+				Facebook.instance.graphRequest( mUser.id + "/scores", Prime31.HTTPVerb.POST, parms, (error, result) =>
+				{
+					completionHandler(error, result);
+					callback(error == null);
+				} );
 			}
 			else
 			{
 				Debug.LogError(PlatformName + " score could not be reported, because  AppToken is invalid   , in the sync with local will be sended");
+				callback(false);
 			}
 		}
 		else
 		{
 			Debug.LogError(PlatformName + " score could not be reported, because is not loggedIn, in the sync with local will be sended");
+			callback(false);
 		}
 	}
 	
@@ -257,6 +263,7 @@ public class XORFacebookPlatform : ISocialPlatform
 
 		if(CheckLoggedIn())
 		{
+			callback_OnAuthenticate(true);
 			GetUserInfo();
 		}
 	}
@@ -276,7 +283,7 @@ public class XORFacebookPlatform : ISocialPlatform
 			{
 				if(misInitialized)
 				{
-					FacebookAndroid.loginWithRequestedPermissions( new string[] { "publish_actions, user_games_activity, friends_games_activity" } );
+					FacebookAndroid.loginWithRequestedPermissions( new string[] { "publish_actions", "user_games_activity", "friends_games_activity" } );
 				}
 				else
 				{
@@ -333,13 +340,17 @@ public class XORFacebookPlatform : ISocialPlatform
 		}
 	}
 	
-	public void PostToWall( string message )
+	public void PostToWall( string message, System.Action<bool> callback = null )
 	{
 		Dictionary<string,object> postFeedData = new Dictionary<string,object>();
 		
 		postFeedData.Add("message", message); 
 		
-		Facebook.instance.graphRequest( "/me/feed", Prime31.HTTPVerb.POST, postFeedData, completionHandler );
+		Facebook.instance.graphRequest( "/me/feed", Prime31.HTTPVerb.POST, postFeedData, (error, result) =>
+		{
+			completionHandler(error, result);
+			if(callback != null) callback(error == null);
+		} );
 	}
 	
 	public void RequestUserID()

@@ -137,7 +137,7 @@ public class XORLocalization : MonoBehaviour {
 		
 		foreach (XmlNode node in nodeList)
     	{
-        	foreach(XmlNode xn in node.ChildNodes)
+        	foreach(XmlNode xn in node.SelectNodes("*"))
         	{
 				if(!TextsMap.ContainsKey(xn.Name))
 				{

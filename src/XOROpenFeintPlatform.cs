@@ -36,25 +36,29 @@ public class XOROpenFeintPlatform : ISocialPlatform
 		if(!int.TryParse(openFeint_AchievementID, out converted)) converted = -1;
 		if(converted != -1)
 		{
-			if(openFeint_Android.isInitialized())
+			if(openFeint_Android != null && openFeint_Android.isInitialized())
 			{
 				if(openFeint_Android.isUserLoggedIn())
 				{
         			openFeint_Android.UnlockAchievement(converted);
+					callback(true);
 				}
 				else
 				{
 					Debug.LogError(PlatformName + " Cannot reportAchievement because user is not loggedIn");
+					callback(false);
 				}
 			}
 			else
 			{
 				Debug.LogError(PlatformName + " Cannot reportAchievement because OpenFeint Android is not initialized");
+				callback(false);
 			}
 		}
 		else
 		{
 			Debug.LogError(PlatformName + " Cannot convert Achievement ID: " + achievementID);
+			callback(false);
 		}
     }
 	
@@ -76,13 +80,14 @@ public class XOROpenFeintPlatform : ISocialPlatform
 	{		
 		string OFScoreID = JalleTix_SocialSystem.Instance.LeaderboardsID_OpenFeint[board];
 		Debug.Log(PlatformName + " Reporting score " + score + " on Board: " + OFScoreID);
-		if(openFeint_Android.isInitialized())
+		if(openFeint_Android != null && openFeint_Android.isInitialized())
 			if(openFeint_Android.isUserLoggedIn())
 				openFeint_Android.SubmitScore(OFScoreID, (int) score);
 			else
 				Debug.LogError(PlatformName + " Cannot reportScore because OpenFeint Android is not logged in");
 		else
 			Debug.LogError(PlatformName + " Cannot reportScore because OpenFeint Android is not initialized");
+		callback(openFeint_Android != null && openFeint_Android.isInitialized() && openFeint_Android.isUserLoggedIn());
         
 	}
 	
@@ -102,18 +107,18 @@ public class XOROpenFeintPlatform : ISocialPlatform
 	
     public void ShowAchievementsUI()
     {
-        openFeint_Android.LaunchAchievements();
+        if(openFeint_Android != null) openFeint_Android.LaunchAchievements();
     }
 	
     public void ShowLeaderboardUI()
     {
 		Debug.Log(PlatformName + " will show Leaderboards.");
-        openFeint_Android.LaunchLeaderboards();
+        if(openFeint_Android != null) openFeint_Android.LaunchLeaderboards();
     }
 	
     public void ShowDashboardUI()
     {
-        openFeint_Android.OpenDashboard();
+        if(openFeint_Android != null) openFeint_Android.OpenDashboard();
     }
 	
 	public void Authenticate (ILocalUser user, System.Action<bool> callback)

@@ -26,6 +26,7 @@ public static class FacebookAndroid
 	public static void loginWithRequestedPermissions(string[] permissions)
 	{
 		Facebook.instance.mSession = true;
+		Facebook.instance.mPermissions = new List<string>(permissions);
 		FacebookManager.OnLoginSucceeded();
 	}
 
@@ -76,6 +77,7 @@ public class Facebook
 
 	internal string mAppId;
 	internal bool mSession;
+	internal List<string> mPermissions = new List<string>();
 
 	internal static void Reset()
 	{
@@ -85,7 +87,8 @@ public class Facebook
 
 	/// <summary>
 	/// Answers "me", "APPID/scores" and "USERID/scores", and takes posts to "me/feed", in the shapes the
-	/// plug-in hands on; without a session it answers with an error.
+	/// plug-in hands on; without a session, or a post without the publish_actions permission, it
+	/// answers with an error.
 	/// </summary>
 	public void graphRequest(string graphPath, Prime31.HTTPVerb httpMethod, Dictionary<string, object> parameters, Action<string, object> completionHandler)
 	{
@@ -93,6 +96,10 @@ public class Facebook
 		if (!mSession)
 		{
 			completionHandler("An active access token must be used to query information about the current user.", null);
+		}
+		else if (httpMethod == Prime31.HTTPVerb.POST && !mPermissions.Contains("publish_actions"))
+		{
+			completionHandler("(#200) The user hasn't authorized the application to perform this action", null);
 		}
 		else if (httpMethod == Prime31.HTTPVerb.GET && path.Length == 1 && path[0] == "me")
 		{

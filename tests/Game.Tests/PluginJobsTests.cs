@@ -39,7 +39,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SetColorAppliesOnceOrEveryFrame()
+		public void SetColorAppliesOnceOrEveryFrameToTheTargetOrItsChild()
 		{
 			GameObject owner = new GameObject("Owner");
 			PlayMakerFSM fsm = owner.AddComponent<PlayMakerFSM>();
@@ -60,6 +60,16 @@ namespace Game.Tests
 			setColor.mColor.Value = red;
 			Run(1);
 			Assert.Equal(red, sprite.color);
+
+			GameObject parent = new GameObject("Parent");
+			tk2dAnimatedSprite childSprite = new GameObject("Child").AddComponent<tk2dAnimatedSprite>();
+			childSprite.transform.parent = parent.transform;
+			setColor.gameObject = new FsmOwnerDefault { GameObject = parent };
+			fsm.EnterState(setColor);
+			Assert.Equal(red, childSprite.color);
+			setColor.gameObject = new FsmOwnerDefault { GameObject = new GameObject("Bare") };
+			fsm.EnterState(setColor);
+			Run(1);
 		}
 
 		[Fact]
@@ -115,6 +125,7 @@ namespace Game.Tests
 			Run(1);
 			Assert.Equal(0.2f, list.ScrollPosition);
 
+			manager.FillNext();
 			manager.AddBackground_Gravel();
 			manager.AddBackground_Desert();
 			manager.AddBackground_Tower();
@@ -123,7 +134,7 @@ namespace Game.Tests
 			manager.FillNext();
 			Assert.Equal(new[] { "Gravel(Clone)", "Desert(Clone)", "Tower(Clone)" }, list.Items.Select(i => i.name));
 			manager.FillNext();
-			Assert.Equal(new[] { "Desert(Clone)", "Tower(Clone)", "Outskirt(Clone)", "Gravel(Clone)" }, list.Items.Select(i => i.name));
+			Assert.Equal(new[] { "Tower(Clone)", "Outskirt(Clone)", "Gravel(Clone)" }, list.Items.Select(i => i.name));
 
 			bar.Value = 0.6f;
 			Run(1);

@@ -60,14 +60,21 @@ namespace Game.Tests
 			Assert.True(authenticated);
 			Assert.True(facebook.FriendsScoresProccesed);
 			Assert.Equal(new[] { "Bob", "Ann" }, facebook.FriendsScores.Select(s => s.userName));
+			authenticated = null;
+			facebook.Authenticate(null, ok => authenticated = ok);
+			Assert.True(authenticated);
 
 			// Reaching the graph needs the app token and the user id fetched at sign-in.
-			facebook.ReportScore(500, "HighScores", ok => { });
+			bool reported = false;
+			facebook.ReportScore(500, "HighScores", ok => reported = ok);
+			Assert.True(reported);
 			Assert.Equal(500, Facebook.instance.scores["1"]);
 			facebook.RequestFriendsScores();
 			Assert.Equal(new[] { "3:200", "1:500", "2:700" }, facebook.FriendsScores.Select(s => s.userID + ":" + s.value));
 
-			facebook.ReportProgress("FirstBonus", 100, ok => { });
+			reported = false;
+			facebook.ReportProgress("FirstBonus", 100, ok => reported = ok);
+			Assert.True(reported);
 			Assert.Equal(new[] { "first_bonus" }, Facebook.instance.wallPosts);
 			facebook.LogOut();
 			Assert.False(facebook.isLoggedIn());
@@ -103,9 +110,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void OpenFeintInitializesWhenEnabledAndRefusesANonNumericAchievementId()
+		public void OpenFeintRefusesUntilInitializedThenTakesScoresAndNumericAchievementIds()
 		{
 			XOROpenFeintPlatform openFeint = new XOROpenFeintPlatform();
+			bool? reported = null;
+			Assert.Contains("not initialized", Log(() => openFeint.ReportScore(900, "HighScores", ok => reported = ok)));
+			Assert.False(reported);
+			reported = null;
+			openFeint.ReportProgress("FirstBonus", 100, ok => reported = ok);
+			Assert.False(reported);
+			openFeint.ShowAchievementsUI();
+			Assert.Null(OpenFeintFacade.openedPage);
+
 			openFeint.SetEnableByUser(true);
 			bool authenticated = false;
 			openFeint.Authenticate(null, ok => authenticated = ok);
@@ -115,9 +131,11 @@ namespace Game.Tests
 			Assert.Equal(new object[] { JalleTix_SocialSystem.OpenFeint_APP_NAME, JalleTix_SocialSystem.OpenFeint_APP_KEY,
 				JalleTix_SocialSystem.OpenFeint_APP_SECRET_KEY, JalleTix_SocialSystem.OpenFeint_APP_ID, 3 }, OpenFeintFacade.initSettings);
 
-			openFeint.ReportScore(900, "HighScores", ok => { });
+			openFeint.ReportScore(900, "HighScores", ok => reported = ok);
+			Assert.True(reported);
 			Assert.Equal(new KeyValuePair<string, int>("1", 900), OpenFeintFacade.submittedScores.Single());
-			openFeint.ReportProgress("FirstBonus", 100, ok => { });
+			openFeint.ReportProgress("FirstBonus", 100, ok => reported = ok);
+			Assert.True(reported);
 			Assert.Equal(new[] { 1 }, OpenFeintFacade.unlockedAchievements);
 
 			JalleTix_SocialSystem.Instance.AchievementsID_OpenFeint["Named"] = "named_achievement";

@@ -37,8 +37,8 @@ namespace HutongGames.PlayMaker.Actions
 			if (go == null)
 				return;
 		
-			// Only the target itself is searched, not its children.
-			sprite = go.GetComponent<tk2dAnimatedSprite>();
+			// Looks on the target first, then its children.
+			sprite = go.GetComponentInChildren<tk2dAnimatedSprite>();
 			
 			Do();
 			
@@ -49,7 +49,8 @@ namespace HutongGames.PlayMaker.Actions
 		
 		void Do()
 		{
-			sprite.color = mColor.Value;
+			if (sprite)
+				sprite.color = mColor.Value;
 		}
 		
 		
