@@ -81,13 +81,23 @@ public class XOROpenFeintPlatform : ISocialPlatform
 		string OFScoreID = JalleTix_SocialSystem.Instance.LeaderboardsID_OpenFeint[board];
 		Debug.Log(PlatformName + " Reporting score " + score + " on Board: " + OFScoreID);
 		if(openFeint_Android != null && openFeint_Android.isInitialized())
+		{
 			if(openFeint_Android.isUserLoggedIn())
+			{
 				openFeint_Android.SubmitScore(OFScoreID, (int) score);
+				callback(true);
+			}
 			else
+			{
 				Debug.LogError(PlatformName + " Cannot reportScore because OpenFeint Android is not logged in");
+				callback(false);
+			}
+		}
 		else
+		{
 			Debug.LogError(PlatformName + " Cannot reportScore because OpenFeint Android is not initialized");
-		callback(openFeint_Android != null && openFeint_Android.isInitialized() && openFeint_Android.isUserLoggedIn());
+			callback(false);
+		}
         
 	}
 	
