@@ -184,12 +184,12 @@ public class DunesBackgroundMan : MonoBehaviour {
 	InfoDunes.Add(idST);
 	}
 	
-	void InstantiateDune(int idST)
+	void InstantiateDune(int duneIndex)
 	{
 	GameObject mDune = (GameObject)Instantiate(Dune,transform.position + (Vector3.right * lastPos),Quaternion.identity);
 		lastPos+= DunesWidth;
-	// idST indexes the prepared list and must be below InfoDunes.Count.
-	mDune.GetComponent<tk2dSprite>().spriteId = InfoDunes[idST];
+	// duneIndex must be below InfoDunes.Count.
+	mDune.GetComponent<tk2dSprite>().spriteId = InfoDunes[duneIndex];
 	mDune.transform.parent = transform;
 	Dunes.Add(mDune.transform);
 	}
