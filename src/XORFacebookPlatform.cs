@@ -321,11 +321,7 @@ public class XORFacebookPlatform : ISocialPlatform
 	
 	public bool isLoggedIn()
 	{
-		bool m_isCallOk = false;
-		
-		m_isCallOk = FacebookAndroid.isSessionValid();
-		
-		return m_isCallOk;
+		return FacebookAndroid.isSessionValid();
 	}
 	
 	private void completionHandler(string error, object result)
