@@ -47,8 +47,6 @@ public class BonusRandomDirectlyNoHUD : MonoBehaviour {
 			
 			
 			
-			int CountNum = 0;
-			
 				            // loop until a valid integer is randomly picked
 				            do
 				            {
@@ -70,8 +68,6 @@ public class BonusRandomDirectlyNoHUD : MonoBehaviour {
 								
 								}
 							}
-							
-							CountNum++;
 				     }while(true);
 			
 			
