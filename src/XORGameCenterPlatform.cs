@@ -27,8 +27,8 @@ public class XORGameCenterPlatform : ISocialPlatform
 	
     public void ReportProgress(string achievementID, double progress, System.Action<bool> callback)
     {
-		string playformAchiementID = JalleTix_SocialSystem.Instance.AchievementsID_GameCenter[achievementID];
-        mGameCenter.ReportProgress(playformAchiementID, progress, callback);
+		string platformAchievementID = JalleTix_SocialSystem.Instance.AchievementsID_GameCenter[achievementID];
+        mGameCenter.ReportProgress(platformAchievementID, progress, callback);
     }
 	
 	public void LoadAchievementDescriptions(System.Action<IAchievementDescription[]> callback)
@@ -49,9 +49,9 @@ public class XORGameCenterPlatform : ISocialPlatform
 	
 	public void ReportScore( long score, string board, System.Action<bool> callback )
 	{
-		string playformScoreID = JalleTix_SocialSystem.Instance.LeaderboardsID_GameCenter[board];
-		Debug.Log(PlatformName + " Reporting score " + score + " on Board: " + playformScoreID);
-		mGameCenter.ReportScore(score, playformScoreID, callback);
+		string platformScoreID = JalleTix_SocialSystem.Instance.LeaderboardsID_GameCenter[board];
+		Debug.Log(PlatformName + " Reporting score " + score + " on Board: " + platformScoreID);
+		mGameCenter.ReportScore(score, platformScoreID, callback);
 	}
 	
     public void LoadScores(string leaderboardID, System.Action<IScore[]> callback)
