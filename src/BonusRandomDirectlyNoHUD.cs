@@ -71,12 +71,6 @@ public class BonusRandomDirectlyNoHUD : MonoBehaviour {
 				     }while(true);
 			
 			
-			// Values 5, 6 and 7 are never handed out and fall back to 2.
-			if(iNewRandomItem == 5 || iNewRandomItem == 6  || iNewRandomItem == 7)
-			{
-			iNewRandomItem = 2;
-			}
-			
 			mTypeBonus = (HeroControl.BonusItems)(iNewRandomItem);
 			
 			
